@@ -29,7 +29,7 @@ namespace Feeder_Capacity_Calculator.Models.BLL
         {
             // A per-machine folder shared by all users, built from the ALLUSERSPROFILE environment
             // variable.
-            return Environment.GetEnvironmentVariable("ALLUSERSPROFILE") + @"\Eriez Feeder Capacity Calculator\Resources\";
+            return Environment.GetEnvironmentVariable("ALLUSERSPROFILE") + @"\Teldetec Feeder Capacity Calculator\Resources\";
         }
     }
 }
