@@ -21,7 +21,7 @@ namespace Feeder_Capacity_Calculator
         /// <summary>
         /// Builds the bindings and the case log, and checks Capacity as the starting target. If
         /// setup throws, the data files are copied to the program data folder and setup runs once
-        /// more.
+        /// more. If that fails too, the program ends with an error message.
         /// </summary>
         public MainWindow()
         {
@@ -35,16 +35,23 @@ namespace Feeder_Capacity_Calculator
             }
             catch
             {
-                // A false result here means the copy failed. Close is called, but FormSetup below
-                // still runs after it.
-                if (!DidCopyDataFilesToProgramDataFolder())
+                // Setup runs once more only if the copy succeeded. A failed copy or a second
+                // failure shows the message below and ends the program.
+                if (DidCopyDataFilesToProgramDataFolder())
                 {
-                    MessageBox.Show("A fatal error has occurred with this application.  Please reinstall this application.", Application.Current.MainWindow.Title + " Error", MessageBoxButton.OK, MessageBoxImage.Error);
-                    Close();
+                    try
+                    {
+                        FormSetup();
+                        return;
+                    }
+                    catch
+                    {
+                    }
                 }
-                // This second attempt sits outside any try, so a second failure is not caught
-                // here.
-                FormSetup();
+                MessageBox.Show("A fatal error has occurred with this application.  Please reinstall this application.", Application.Current.MainWindow.Title + " Error", MessageBoxButton.OK, MessageBoxImage.Error);
+                // Close would leave a closed window for the startup to show, so the program is
+                // shut down instead.
+                Application.Current.Shutdown();
             }
         }
 

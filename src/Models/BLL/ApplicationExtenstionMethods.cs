@@ -12,11 +12,11 @@ namespace Feeder_Capacity_Calculator.Models.BLL
         {
             // The entry assembly location is the full path of the running exe.
             string path = Assembly.GetEntryAssembly().Location;  //wired to install location -- read-only path during install via ClickOnce will fail.
-            if (path.Contains("bin"))
+            if (path.Contains(@"\bin\"))
             {
-                // When running from a build output folder, everything from the last "bin" onward
-                // is cut so Resources is looked up beside bin.
-                return path.Substring(0, Assembly.GetEntryAssembly().Location.LastIndexOf("bin")) + @"Resources\"; //Debug and Release will end in bin.
+                // When running from a build output folder, everything after the last "\bin\"
+                // folder's separator is cut so Resources is looked up beside bin.
+                return path.Substring(0, Assembly.GetEntryAssembly().Location.LastIndexOf(@"\bin\") + 1) + @"Resources\"; //Debug and Release will end in bin.
             }
             else
             {
