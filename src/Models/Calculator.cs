@@ -337,19 +337,19 @@ namespace Feeder_Capacity_Calculator.Models
 				case "lb/cu ft":
 					return density;
 				case "lb/bu":
-					return (density / (decimal)0.80356);
+					return (density / 0.80356m);
 				case "lb/cu in":
 					return (density / 1728);
 				case "oz/cu in":
-					return (density * (decimal)0.00926);
+					return (density * 0.00926m);
 				// These three units share the factor 62.4, so they are treated as the same unit.
 				case "SG":
 				case "gm/cc":
 				case "MTon/cu meter":
-					return (density / (decimal)62.40000);
+					return (density / 62.4m);
 				case "Gm/liter":
 				case "Kg/Cubic Meter":
-					return (density / (decimal)0.06243000);
+					return (density / 0.06243m);
 				case "Kg/CC":
 					return (density / 62427.96084m);
 				case "Kg/liter":
@@ -375,15 +375,15 @@ namespace Feeder_Capacity_Calculator.Models
 				case "kg/hr":
 					// Uses 0.454 kg per lb, so 1 Ton/hr shows as 908 kg/hr, matching the 908
 					// divisor in CapacityTons.
-					return 2000 * capacity * (decimal)0.454;
+					return 2000 * capacity * 0.454m;
 				case "kg/min":
-					return 2000 * capacity * (decimal)0.454 / 60;
+					return 2000 * capacity * 0.454m / 60;
 				case "kg/sec":
-					return 2000 * capacity * (decimal)0.454 / 3600;
+					return 2000 * capacity * 0.454m / 3600;
 				case "Ton/hr":
 					return capacity;
 				case "MTon/hr":
-					return 2000 * capacity * (decimal)0.454 / 1000;
+					return 2000 * capacity * 0.454m / 1000;
 				default:
 					return -1; //this never happens
 			}
@@ -408,9 +408,9 @@ namespace Feeder_Capacity_Calculator.Models
 					// number.
 					return velocity / 196.848m;
 				case "cm/min":
-					return velocity / (decimal)0.0328080;
+					return velocity / 0.032808m;
 				case "cm/sec":
-					return velocity / (decimal)1.9684800;
+					return velocity / 1.96848m;
 				default:
 					return -1; //this never happens
 			}
@@ -428,9 +428,9 @@ namespace Feeder_Capacity_Calculator.Models
 				case "ft":
 					return value / 12;
 				case "mm":
-					return (decimal)25.4 * value;
+					return 25.4m * value;
 				case "cm":
-					return (decimal)2.54 * value;
+					return 2.54m * value;
 				case "m":
 					return 0.0254m * value;
 				default:
@@ -462,7 +462,7 @@ namespace Feeder_Capacity_Calculator.Models
 				default:
 					// Any unit not listed, meaning SG, gm/cc and MTon/cu meter, is taken as
 					// water-relative and multiplied by 62.4.
-					return (decimal)62.4 * density;
+					return 62.4m * density;
 			}
 		}
 
@@ -481,9 +481,9 @@ namespace Feeder_Capacity_Calculator.Models
 				case "ft":
 					return 12 * value;
 				case "mm":
-					return value / (decimal)25.4;
+					return value / 25.4m;
 				case "cm":
-					return value / (decimal)2.54;
+					return value / 2.54m;
 				case "m":
 					return value / 0.0254m;
 				default:
@@ -512,11 +512,11 @@ namespace Feeder_Capacity_Calculator.Models
 				case "lb/sec":
 					return 3600 * capacity / 2000;
 				case "kg/hr":
-					return capacity / (decimal)908.000;
+					return capacity / 908m;
 				case "kg/min":
-					return 60 * capacity / (decimal)908.000;
+					return 60 * capacity / 908m;
 				case "kg/sec":
-					return 3600 * capacity / (decimal)908.000;
+					return 3600 * capacity / 908m;
 				case "Ton/hr":
 					return capacity;
 				case "MTon/hr":
@@ -540,13 +540,13 @@ namespace Feeder_Capacity_Calculator.Models
 					// 12 in/sec is 1 ft/sec, which is 60 ft/min, so each in/sec is 5 ft/min.
 					return 5 * velocity;
 				case "meter/min":
-					return (decimal)3.281 * velocity;
+					return 3.281m * velocity;
 				case "meter/sec":
-					return (decimal)196.86 * velocity;
+					return 196.86m * velocity;
 				case "cm/min":
-					return (decimal)0.03281 * velocity;
+					return 0.03281m * velocity;
 				case "cm/sec":
-					return (decimal)1.9686 * velocity;
+					return 1.9686m * velocity;
 				default:
 					return 0; //this never happens
 			}
