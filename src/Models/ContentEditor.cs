@@ -113,10 +113,9 @@ namespace Feeder_Capacity_Calculator.Models
         /// <param name="document">string containing RTF</param>
         internal void InsertRTF(string document)
         {
-            var textData = document;
             // The string is encoded with the system default code page, the same one GetRTF decodes
             // with, so the round trip keeps its bytes.
-            var documentStream = new MemoryStream(Encoding.Default.GetBytes(textData));
+            var documentStream = new MemoryStream(Encoding.Default.GetBytes(document));
 
             // The RTF replaces the current selection, or is inserted at the caret when nothing is
             // selected.

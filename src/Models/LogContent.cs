@@ -118,7 +118,6 @@ namespace Feeder_Capacity_Calculator.Models
             if (String.IsNullOrEmpty(FileName)) { return true; } //No file to save too, therefore informtion is saved.
 
             FlowDocument primary = GetFlowDocument();
-            DocumentPaginator pd = ((IDocumentPaginatorSource)primary).DocumentPaginator;
 
             // A document with fewer than two blocks is taken as holding no cases and is not saved.
             if (primary.Blocks.Count < 2) //If there is only 1 block let's assume that is it.

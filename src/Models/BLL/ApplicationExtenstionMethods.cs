@@ -16,12 +16,12 @@ namespace Feeder_Capacity_Calculator.Models.BLL
             {
                 // When running from a build output folder, everything after the last "\bin\"
                 // folder's separator is cut so Resources is looked up beside bin.
-                return path.Substring(0, Assembly.GetEntryAssembly().Location.LastIndexOf(@"\bin\") + 1) + @"Resources\"; //Debug and Release will end in bin.
+                return path.Substring(0, path.LastIndexOf(@"\bin\") + 1) + @"Resources\"; //Debug and Release will end in bin.
             }
             else
             {
                 // Otherwise Resources is expected as a subfolder of the exe's own folder.
-                return path.Substring(0, Assembly.GetEntryAssembly().Location.LastIndexOf(@"\")) + @"\Resources\";  //ClickOnce will end in where the exe is.
+                return path.Substring(0, path.LastIndexOf(@"\")) + @"\Resources\";  //ClickOnce will end in where the exe is.
             }
         }
 
