@@ -20,14 +20,14 @@ namespace Feeder_Capacity_Calculator.Models
             DirectoryInfo directory = new DirectoryInfo(Application.Current.UserResourcesPath());
             // The setting value is used as a search pattern, so it must match exactly one file for
             // the help to load.
-            FileInfo[] logFile = directory.GetFiles(Settings.Default.HelpFileName);
+            FileInfo[] helpFile = directory.GetFiles(Settings.Default.HelpFileName);
             Success = false;
 
             string document = string.Empty;
-            if (logFile.Count() == 1)
+            if (helpFile.Count() == 1)
             {
                 // ReadHelpFile disposes the reader and with it this stream.
-                document = ReadHelpFile(logFile[0].OpenRead());
+                document = ReadHelpFile(helpFile[0].OpenRead());
                 if (document.Length > 0)
                     Success = true;
             }
@@ -52,7 +52,7 @@ namespace Feeder_Capacity_Calculator.Models
         /// <returns></returns>
         private string ReadHelpFile(FileStream fileStream)
         {
-            var log = new StringBuilder();
+            var helpText = new StringBuilder();
 
             using (var sr = new StreamReader(fileStream, Encoding.Default))
             {
@@ -60,11 +60,11 @@ namespace Feeder_Capacity_Calculator.Models
                 {
                     // Each line is re-terminated with Environment.NewLine, so line endings may
                     // change from the file's own.
-                    log.AppendLine(sr.ReadLine());
+                    helpText.AppendLine(sr.ReadLine());
                 }
             }
 
-            return log.ToString();
+            return helpText.ToString();
         }
     }
 }
